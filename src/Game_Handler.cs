@@ -75,6 +75,7 @@ public class Game_Handler : MonoBehaviour {
         // For example, logo index 4 always seeds with 5.
         UnityEngine.Random.seed = ObscuredPrefs.GetInt("LevelWord" +currentLevel) + 1;
         wordDB = GameObject.Find("WordDatabase").GetComponent<WordDatabase>();
+        jumlahLogo = wordDB.image.Length;
         setImageAndWord();
         hurufButton = new GameObject[16];
         indexHurufDelete = new int[16];
