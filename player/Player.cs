@@ -71,7 +71,8 @@ public class Player
                 break;
             case "show":
                 GameObject top = arg.Length > 0 ? Find(arg) : null;
-                foreach (GameObject go in top ? Engine.Tree(top).Where(g => g.activeInHierarchy) : Engine.Objects()) Show(go);
+                if (arg.Length > 0 && top == null) Console.WriteLine("Nothing active is called " + arg);
+                else foreach (GameObject go in top ? Engine.Tree(top).Where(g => g.activeInHierarchy) : Engine.Objects()) Show(go);
                 break;
             case "help":
                 Console.WriteLine(Help);

@@ -114,6 +114,7 @@ public static class Scenes
         ui.menuBarLvl = Panel("MenuBarLevel");
         ui.menuBarLvlTxt = Label("LevelBarText", ui.menuBarLvl);
         ui.btnBack = Btn("LevelBack", ui.menuBarLvl, ui.ButtonBack);
+        Btn("LevelCoins", ui.menuBarLvl, ui.BuyCoin, () => getCoin.activatePanel(true));
 
         ui.unlockNotif = Panel("UnlockNotif", true);
         Label("UnlockText", ui.unlockNotif, "New level unlocked!");

@@ -212,13 +212,26 @@ public class MainMenuUI : MenuUI
             }
 
             PanelShow(lastActiveMenu);
+            PanelShow(menuSide);
 
             GameObject.Find("AdHandler").GetComponent<AdHandler>().ShowBanner();
         }
         else if (lastActiveMenu == menuLevel)
         {
 
-            if (menuLogo.activeSelf)
+            // The coin panel opened over the level or logo list closes back onto that list.
+            if (getCoinPanel.activeSelf)
+            {
+                PanelHide(getCoinPanel);
+                BarJCoinHide();
+                if (menuLogoLoaded)
+                {
+                    PanelShow(menuLogo);
+                    return;
+                }
+            }
+
+            if (menuLogo && menuLogo.activeSelf)
             {
 
                 menuLogoLoaded = false;
@@ -453,6 +466,7 @@ public class MainMenuUI : MenuUI
         BGSound.fadeIn = true;
 
         PanelShow(menuMain);
+        PanelShow(menuSide);
 
         lastActiveMenu = menuMain;
 
