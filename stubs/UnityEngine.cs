@@ -44,18 +44,15 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public static void Destroy(Object o)
+        public static void Destroy(GameObject go)
         {
-            GameObject go = o as GameObject;
             if (go) Engine.destroyQueue.Add(go);
-            else if (o) o.destroyed = true;
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-            GameObject copy = Engine.Copy(source, map);
+            GameObject copy = Engine.Copy((GameObject)(Object)original, map);
             copy.name += "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
             {
@@ -66,9 +63,8 @@ namespace UnityEngine
             return (T)map[original];
         }
 
-        public static void DontDestroyOnLoad(Object o)
+        public static void DontDestroyOnLoad(GameObject go)
         {
-            GameObject go = o as GameObject ?? ((Component)o).gameObject;
             Engine.Detach(go);
             Engine.PlaceRoot(go, Engine.scenes[0]);
         }
@@ -266,13 +262,13 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Rect rect = new Rect { width = 100, height = 100 };
+        public Rect rect = new Rect { width = 100 };
         public Vector2 anchoredPosition;
     }
 
     public struct Rect
     {
-        public float width, height;
+        public float width;
     }
 
     public struct Vector2

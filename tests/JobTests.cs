@@ -42,6 +42,10 @@ public class JobTests
             g.Do("wait 4");
             Assert.Equal("50", Text("CoinText"));
             Assert.Equal(50, Pref("Coin"));
+            g.Do("send LocalNotifHandler OnNotificationIdLoaded 1", "wait 0.1");
+            Assert.Equal("57", Text("CoinText"));
+            g.Do("wait 1");
+            Assert.Equal("100", Text("CoinText"));
         }
     }
 
