@@ -643,8 +643,7 @@ namespace UnityEngine
     public static class Engine
     {
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
-        static readonly List<KeyValuePair<string, AsyncOperation>> pending = new List<KeyValuePair<string, AsyncOperation>>();
-        static readonly List<bool> pendingAdditive = new List<bool>();
+        static readonly List<(string name, bool additive, AsyncOperation op)> pending = new List<(string, bool, AsyncOperation)>();
         static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<GameObject> destroyQueue = new List<GameObject>();
         internal static readonly List<Scene> scenes = new List<Scene>();
@@ -656,7 +655,6 @@ namespace UnityEngine
         {
             builders.Clear();
             pending.Clear();
-            pendingAdditive.Clear();
             routines.Clear();
             destroyQueue.Clear();
             scenes.Clear();
@@ -718,13 +716,9 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            for (int i = 0; i < pending.Count; i++)
-            {
-                Load(pending[i].Key, pendingAdditive[i], pending[i].Value);
-                pending.RemoveAt(i);
-                pendingAdditive.RemoveAt(i);
-                i--;
-            }
+            var loads = pending.ToList();
+            pending.Clear();
+            foreach (var load in loads) Load(load.name, load.additive, load.op);
             List<MonoBehaviour> all = Objects().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour m in all)
             {
@@ -762,8 +756,7 @@ namespace UnityEngine
         internal static AsyncOperation Queue(string sceneName, bool additive)
         {
             AsyncOperation op = new AsyncOperation();
-            pending.Add(new KeyValuePair<string, AsyncOperation>(sceneName, op));
-            pendingAdditive.Add(additive);
+            pending.Add((sceneName, additive, op));
             return op;
         }
 
