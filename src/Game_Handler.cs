@@ -618,6 +618,7 @@ public class Game_Handler : MonoBehaviour {
                     }
                 }
             }
+            lettersPressed=word.Length;
             SndHintCoin();
             GlobalValue.MinCoin(200);
             ChecksWinOrLose();

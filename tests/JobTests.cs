@@ -174,6 +174,9 @@ public class JobTests
             Assert.Equal("BLUE KESTREL", Text("WordRight"));
             Assert.Equal(60, Pref("Coin"));
             Assert.Null(Obj("CanPay#3"));
+            g.Do("tap HintReveal");
+            Assert.Equal("BLUE KESTREL", Text("WordRight"));
+            Assert.Equal(60, Pref("Coin"));
             g.Do("tap Continue", "wait 1", "tap HintSolve");
             Assert.NotNull(Obj("CoinNotif"));
             Assert.Equal(60, Pref("Coin"));
