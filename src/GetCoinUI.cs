@@ -28,7 +28,8 @@ public class GetCoinUI : MonoBehaviour {
 	}
 
 	void OnDisable(){
-		
+		buttonSpin.SetActive (true);
+		buttonStopSpin.SetActive (false);
 	}
 	
 	// Update is called once per frame

@@ -300,6 +300,10 @@ public class JobTests
             Assert.Equal(int.Parse(reel), Pref("Coin"));
             g.Do("tap Spin", "wait 1.3", "tap StopSpin", "tap CoinClose", "wait 2");
             Assert.Equal(int.Parse(reel), Pref("Coin"));
+            g.Do("tap Coins", "tap Spin", "wait 0.5", "tap CoinClose", "wait 1", "tap Coins", "wait 0.1");
+            Assert.NotNull(Obj("Spin"));
+            g.Do("tap Spin", "wait 1.3", "tap StopSpin", "wait 1.3");
+            Assert.Equal(int.Parse(reel) + int.Parse(Text("Reel4")), Pref("Coin"));
         }
     }
 
