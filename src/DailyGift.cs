@@ -52,7 +52,7 @@ public class DailyGift : MonoBehaviour
             GetTimeRange();
         }
 
-        if(Input.GetKeyDown(KeyCode.Space))
+        if(Debug.isDebugBuild && Input.GetKeyDown(KeyCode.Space))
         {
             ObscuredPrefs.DeleteAll();
         }
@@ -64,11 +64,11 @@ public class DailyGift : MonoBehaviour
 
     void SetDailyGift()
     {
-        // A different stored day means nextGift was set yesterday with 86400 added, so today's
-        // seconds are shifted onto the same scale.
+        // A different stored day means nextGift was set that many days ago with 86400 added, so
+        // today's seconds are shifted onto the same scale.
         if(lastDay != dayNow)
         {
-            timeNow += 86400;
+            timeNow += 86400 * Math.Max(1, (dayNow - lastDay + 365) % 365);
         }
 
         // Negative means the 24-hour wait is over; e.g. nextGift 90000 and timeNow 86400+4000
@@ -131,9 +131,10 @@ public class DailyGift : MonoBehaviour
             // Time is only refreshed while counting down, so once it turns claimable the button
             // stays open.
             timeNow = (int)DateTime.Now.TimeOfDay.TotalSeconds;
+            dayNow = DateTime.Now.DayOfYear;
             if (lastDay != dayNow)
             {
-                timeNow += 86400;
+                timeNow += 86400 * Math.Max(1, (dayNow - lastDay + 365) % 365);
             }
             dailyCD.gameObject.GetComponentInParent<Button>().interactable = false;
             dailyCD.text = string.Format("next gift : {0:00}:{1:00}:{2:00}", (secondRemaining / 3600).ToString("D2"),
@@ -148,11 +149,12 @@ public class DailyGift : MonoBehaviour
     {
         ObscuredPrefs.SetInt("NextGift", (int)DateTime.Now.TimeOfDay.TotalSeconds + 86400);
         ObscuredPrefs.SetInt("LastDay", DateTime.Now.DayOfYear);
-        // Increments the stored count only; dayReward keeps the value being paid so GetDailyCoin
-        // pays this claim.
+        // Increments the stored count; dayReward keeps the value being paid until GetDailyCoin
+        // has paid this claim.
         ObscuredPrefs.SetInt("DayGift", ObscuredPrefs.GetInt("DayGift")+1);
         nextGift = ObscuredPrefs.GetInt("NextGift");
         lastDay = ObscuredPrefs.GetInt("LastDay");
+        timeNow = (int)DateTime.Now.TimeOfDay.TotalSeconds;
 
         GetDailyCoin();
 
@@ -162,6 +164,7 @@ public class DailyGift : MonoBehaviour
             ObscuredPrefs.SetInt("DayGift", 0);
             ObscuredPrefs.SetInt("Kelipatan", ObscuredPrefs.GetInt("Kelipatan") + 1);
         }
+        dayReward = ObscuredPrefs.GetInt("DayGift") + 1;
     }
 
     void GetDailyCoin()

@@ -101,7 +101,7 @@ public class Game_Handler : MonoBehaviour {
     void Update() {
         ClickDetections();
         //reset logo progress
-        if (Input.GetKeyDown(KeyCode.Space)) {
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.Space)) {
             ObscuredPrefs.DeleteAll();
             Reset();
             Save();
@@ -133,16 +133,18 @@ public class Game_Handler : MonoBehaviour {
             }
         }
         // Only sixteen tiles exist, so for a name with more than sixteen letters the surplus is
-        // pre-revealed in the answer slots. The flag stops this from running again on a later
-        // visit, because the chosen positions are already saved to file. For example, 19 letters
+        // pre-revealed in the answer slots. The flag, kept per logo, stops this from running again
+        // on a later visit, because the chosen positions are already saved to file. Reseeding
+        // afterwards gives the tiles the same shuffle as on a later visit. For example, 19 letters
         // gives 3 pre-revealed slots.
-        if (hurufTanpaSpasi > 16 && ObscuredPrefs.GetInt("RandomHurufGenerate" + currentLevel) != 1) {
+        if (hurufTanpaSpasi > 16 && ObscuredPrefs.GetInt("RandomHurufGenerate" + currentLevel + "_" + ObscuredPrefs.GetInt("LevelWord" + currentLevel)) != 1) {
             sisaHurufLebih = hurufTanpaSpasi - 16;
             for (int i = 0; i < sisaHurufLebih; i++) {
                 RandomRevealWordSisa();
             }
-            ObscuredPrefs.SetInt("RandomHurufGenerate" + currentLevel, 1);
+            ObscuredPrefs.SetInt("RandomHurufGenerate" + currentLevel + "_" + ObscuredPrefs.GetInt("LevelWord" + currentLevel), 1);
             Save();
+            UnityEngine.Random.seed = ObscuredPrefs.GetInt("LevelWord" + currentLevel) + 1;
         }
         for (int i = 0; i < word.Length; i++) {
             indexHuruf = i;
@@ -201,11 +203,12 @@ public class Game_Handler : MonoBehaviour {
     }
     private void veryLongWordCheck() {
         for(int i=0;i<word.Length;i++) {
-            // Only the first "." is recorded and counted; a later "." adds nothing to
-            // lettersPressed.
+            // Only the first "." is recorded, but every "." is counted in lettersPressed.
             if(word[i].ToString()=="."&&!slashFounded) {
                 positionSlash=i;
                 slashFounded=true;
+            }
+            if(word[i].ToString()==".") {
                 lettersPressed++;
             }
             if(word[i].ToString()==" ") {
@@ -415,7 +418,7 @@ public class Game_Handler : MonoBehaviour {
                         Reset();
                         Save();
                         if(hurufTanpaSpasi>16) {
-                            ObscuredPrefs.DeleteKey("RandomHurufGenerate"+currentLevel);
+                            ObscuredPrefs.DeleteKey("RandomHurufGenerate"+currentLevel+"_"+ObscuredPrefs.GetInt("LevelWord"+currentLevel));
                         }
                         MainMenuUI.menuLogo.GetComponentInChildren<LogoMenu>().UpdateLogo(ObscuredPrefs.GetInt("LevelWord"+currentLevel));
                         CekUnlockLevel();
@@ -442,7 +445,7 @@ public class Game_Handler : MonoBehaviour {
 
         // A wrong guess is counted only when every slot is filled, which is when lettersPressed
         // reaches word.Length, and the word still does not match.
-        if ( jawabanButton[word.Length-1].GetComponentInChildren<Text>().text!=string.Empty && !win && lettersPressed== word.Length && !wrongGuess) {
+        if ( (jawabanButton[word.Length-1]==null || jawabanButton[word.Length-1].GetComponentInChildren<Text>().text!=string.Empty) && !win && lettersPressed== word.Length && !wrongGuess) {
             GetComponent<PlayUI>().WrongAnswer();
             wrongGuess=true;
             counterSalah++;

@@ -41,21 +41,29 @@ public class GlobalValue : MonoBehaviour {
 		// takes it back, so the shown value settles at nextCoin.
 		if(coin <= nextCoin){
 			coin++;
-			coinText.text = coin.ToString ("n0");	
+			if (coinText) {
+				coinText.text = coin.ToString ("n0");	
+			}
 			coinMenuBarText.text = coin.ToString ("n0");
 		}
 		if(coin > nextCoin){
 			coin--;
 			coinMenuBarText.text = coin.ToString ("n0");
-			coinText.text = coin.ToString ("n0");
+			if (coinText) {
+				coinText.text = coin.ToString ("n0");
+			}
 		}
 		if(score <= nextScore){
 			score++;
-			scoreText.text = score.ToString ("n0");	
+			if (scoreText) {
+				scoreText.text = score.ToString ("n0");	
+			}
 		}
 		if(score > nextScore){
 			score--;
-			scoreText.text = score.ToString ("n0");	
+			if (scoreText) {
+				scoreText.text = score.ToString ("n0");	
+			}
 		}
 	}
 

@@ -139,15 +139,15 @@ public class PlayUI : MenuUI
     public void ShareFB()
     {
 
-        PostScreenshot();
+        StartCoroutine(PostScreenshot());
 
     }
-    private void PostScreenshot()
+    private IEnumerator PostScreenshot()
     {
 
-        // The screenshot is written on a later frame, so the file shared next may still be the one
-        // from the previous capture.
+        // The screenshot is written at the end of the frame, so the share waits for the next one.
         Application.CaptureScreenshot("LogoQuiz2.png");
+        yield return null;
 
         GameObject.Find("AndroidNative").GetComponent<AndroidNative>().ShareImage(Application.persistentDataPath + "/LogoQuiz2.png",
             "Logo Quiz 2", "Logo Quiz 2",

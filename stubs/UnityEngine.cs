@@ -356,6 +356,8 @@ namespace UnityEngine
 
     public static class Debug
     {
+        public static bool isDebugBuild = true;
+
         public static void Log(object message)
         {
             Console.WriteLine(message);

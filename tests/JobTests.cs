@@ -356,6 +356,11 @@ public class JobTests
             g.Start();
             g.Do("wait 3.5");
             Assert.Null(Obj("DailyReward"));
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("LastDay", System.DateTime.Now.AddDays(-2).DayOfYear);
+            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("NextGift", 86400 + 86399);
+            g.Start();
+            g.Do("wait 3.5");
+            Assert.Equal("CLAIM", Text("GiftCountdown"));
         }
     }
 
@@ -410,7 +415,8 @@ public class JobTests
             g.Do("tap Play", "wait 1", "tap Level", "wait 1", "tap logo_0", "wait 1");
             string output = g.Do("tap PlayShare");
             Assert.Contains("CaptureScreenshot: ", output);
-            Assert.Contains("Share image: " + g.Folder, output);
+            Assert.DoesNotContain("Share image: ", output);
+            Assert.Contains("Share image: " + g.Folder, g.Do("wait 0.1"));
         }
     }
 
@@ -484,7 +490,17 @@ public class JobTests
     {
         using (Game g = new Game(("IsAnswered1_3", 2)))
         {
-            g.Do("wait 3.5", "key Space");
+            UnityEngine.Debug.isDebugBuild = false;
+            try
+            {
+                g.Do("wait 3.5", "key Space");
+            }
+            finally
+            {
+                UnityEngine.Debug.isDebugBuild = true;
+            }
+            Assert.Equal(2, Pref("IsAnswered1_3"));
+            g.Do("key Space");
             Assert.Equal(0, Pref("Coin"));
             Assert.Equal(0, Pref("IsAnswered1_3"));
             Assert.False(File.ReadAllText(Path.Combine(g.Folder, "prefs.txt")).Contains("="));

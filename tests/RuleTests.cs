@@ -120,19 +120,22 @@ public class RuleTests
     [Fact]
     public void NameOfMoreThanSixteenLettersGetsTheRestFilledAtOnce()
     {
-        using (Game g = new Game())
+        using (Game g = new Game(("RandomHurufGenerate1", 1), ("StartCoin", 1), ("Coin", 60)))
         {
             g.Open(11);
-            string shown = Slots("AnswerTop") + Slots("AnswerMiddle");
-            Assert.Equal(5, shown.Count(c => c != '_'));
+            Assert.Equal(5, (Slots("AnswerTop") + Slots("AnswerMiddle")).Count(c => c != '_'));
             Assert.Equal(16, Engine.Objects().Count(o => o.name.EndsWith("_buttonLeter")));
+            g.Do("tap HintReveal", "wait 1");
+            string shown = Slots("AnswerTop") + Slots("AnswerMiddle");
+            string tiles = string.Concat(Engine.Objects().Where(o => o.name.EndsWith("_buttonLeter")).Select(o => o.name[0] + (o.GetComponent<Button>().interactable ? "" : "-")));
             g.Do("tap PlayBack", "wait 1", "tap logo_11", "wait 1");
             Assert.Equal(shown, Slots("AnswerTop") + Slots("AnswerMiddle"));
+            Assert.Equal(tiles, string.Concat(Engine.Objects().Where(o => o.name.EndsWith("_buttonLeter")).Select(o => o.name[0] + (o.GetComponent<Button>().interactable ? "" : "-"))));
             string word = "SILVERBROOKOUTFITTERS";
             g.Type(string.Concat(word.Where((c, i) => shown[i] == '_')));
             g.Do("wait 1");
             Assert.Equal("SILVERBROOK OUTFITTERS", Text("WordRight"));
-            Assert.False(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("RandomHurufGenerate1"));
+            Assert.False(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("RandomHurufGenerate1_11"));
         }
     }
 
