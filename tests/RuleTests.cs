@@ -15,6 +15,12 @@ public class RuleTests
         return string.Concat(Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).GetComponentInChildren<Text>().text).Select(s => s == "" ? "_" : s));
     }
 
+    /// <summary>The tiles' letters in order, each switched-off one followed by "-".</summary>
+    static string Tiles()
+    {
+        return string.Concat(Engine.Objects().Where(o => o.name.EndsWith("_buttonLeter")).Select(o => o.name[0] + (o.GetComponent<Button>().interactable ? "" : "-")));
+    }
+
     [Theory]
     [InlineData(1, 3, 100)]
     [InlineData(2, 2, 80)]
@@ -127,10 +133,10 @@ public class RuleTests
             Assert.Equal(16, Engine.Objects().Count(o => o.name.EndsWith("_buttonLeter")));
             g.Do("tap HintReveal", "wait 1");
             string shown = Slots("AnswerTop") + Slots("AnswerMiddle");
-            string tiles = string.Concat(Engine.Objects().Where(o => o.name.EndsWith("_buttonLeter")).Select(o => o.name[0] + (o.GetComponent<Button>().interactable ? "" : "-")));
+            string tiles = Tiles();
             g.Do("tap PlayBack", "wait 1", "tap logo_11", "wait 1");
             Assert.Equal(shown, Slots("AnswerTop") + Slots("AnswerMiddle"));
-            Assert.Equal(tiles, string.Concat(Engine.Objects().Where(o => o.name.EndsWith("_buttonLeter")).Select(o => o.name[0] + (o.GetComponent<Button>().interactable ? "" : "-"))));
+            Assert.Equal(tiles, Tiles());
             string word = "SILVERBROOKOUTFITTERS";
             g.Type(string.Concat(word.Where((c, i) => shown[i] == '_')));
             g.Do("wait 1");
