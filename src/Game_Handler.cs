@@ -263,7 +263,7 @@ public class Game_Handler : MonoBehaviour {
                 if (word[i].ToString()!=".") {
                     if (word[i].ToString()!="-") {
                         if (word[i].ToString()!="'") {
-                            jawabanButton[i]=Instantiate(jawabanButtonPrefab.gameObject);
+                            jawabanButton[i]=Instantiate(jawabanButtonPrefab);
                             RectTransform rectTr = jawabanButton[i].GetComponent<RectTransform>();
                             rectTr.SetParent(parentJawabanButton.transform);
                             rectTr.localScale = new Vector3(1,1,1);
@@ -273,7 +273,7 @@ public class Game_Handler : MonoBehaviour {
                 }
             }
             if (word[i].ToString()=="-") {
-               GameObject obj= Instantiate(jawabanButtonPrefab.gameObject);
+               GameObject obj= Instantiate(jawabanButtonPrefab);
                obj.GetComponent<Image>().color=new Color(1,1,1,0);
                 obj.GetComponentInChildren<Text>().text="-";
                 obj.GetComponentInChildren<Text>().color=new Color(0,0,0,1);
@@ -282,7 +282,7 @@ public class Game_Handler : MonoBehaviour {
                 rectTr.localScale=new Vector3(1,1,1);
                 obj.name="Strip";
             } else if(word[i].ToString()=="'") {
-                GameObject obj=Instantiate(jawabanButtonPrefab.gameObject);
+                GameObject obj=Instantiate(jawabanButtonPrefab);
                 obj.GetComponent<Image>().color=new Color(1,1,1,0);
                 obj.GetComponentInChildren<Text>().text="'";
                 obj.GetComponentInChildren<Text>().color=new Color(0,0,0,1);
@@ -291,7 +291,7 @@ public class Game_Handler : MonoBehaviour {
                 rectTr.localScale=new Vector3(1,1,1);
                 obj.name="Petik";
             } else if (word[i] .ToString()==" "&& arr.Length>3)  {
-                GameObject obj=Instantiate(jawabanButtonPrefab.gameObject);
+                GameObject obj=Instantiate(jawabanButtonPrefab);
                 obj.GetComponent<Image>().color=new Color(1,1,1,0);
                 obj.GetComponentInChildren<Text>().text=" ";
                 obj.GetComponentInChildren<Text>().color=new Color(0,0,0,1);
@@ -325,7 +325,7 @@ public class Game_Handler : MonoBehaviour {
                                                 // AnswerFields creates for every non-separator
                                                 // character.
                                                 if (jawabanButton[i].GetComponentInChildren<Text>().text==string.Empty) {
-                                                    jawabanButton[i].GetComponentInChildren<Text>().text = obj.gameObject.GetComponentInChildren<Text>().text;
+                                                    jawabanButton[i].GetComponentInChildren<Text>().text = obj.GetComponentInChildren<Text>().text;
                                                     jawabanButton[i].GetComponent<Collider2D>().enabled = true;
                                                     jawabanButton[i].GetComponent<Animator>().SetTrigger("Zoom");
                                                     obj.GetComponent<Collider2D>().enabled = false;
@@ -456,7 +456,7 @@ public class Game_Handler : MonoBehaviour {
         playUI.HideMenuBar();
         winTittle.sprite=winTittleObjs[UnityEngine.Random.Range(0, winTittleObjs.Length)];
         playUI.levelAnim.SetTrigger("Right");
-        this.gameObject.GetComponent<ParticleAtract>().StartCoinParticle();
+        GetComponent<ParticleAtract>().StartCoinParticle();
         playUI.SoundRightAnswer();
         AddCoinScoreWin(10, scoreEarn);
     }

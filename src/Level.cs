@@ -91,10 +91,10 @@ public class Level : MonoBehaviour {
 			SetTampilan (false, false, true);
 		}
 		progress.text = completedLogo + "/" + jmlLogo;
-		precentage.text = ((float)completedLogo / (float)jmlLogo * 100f).ToString("F1") + "%";
+		precentage.text = ((float)completedLogo / jmlLogo * 100f).ToString("F1") + "%";
 		// Moves the bar left by the unfinished part, e.g. width 200 and 3 of 10 done puts it at
 		// -140.
-		progressBar.anchoredPosition = new Vector3 (progressBar.rect.width * ((float)completedLogo / (float)jmlLogo) - progressBar.rect.width , 0, 0);
+		progressBar.anchoredPosition = new Vector3 (progressBar.rect.width * ((float)completedLogo / jmlLogo) - progressBar.rect.width , 0, 0);
 		int completedAll = ObscuredPrefs.GetInt ("SemuaCompleted");
 		// The target is (lvlNum - 1) * cmpltToUnlock answers in all, e.g. level 3 with 10 each and
 		// 12 done asks for 8.

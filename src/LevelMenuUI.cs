@@ -32,7 +32,7 @@ public class LevelMenuUI : MonoBehaviour
         for (int i = 0; i < jmlLvl; i++)
         {
 
-            GameObject go = (GameObject)Instantiate(lvlPrefab);
+            GameObject go = Instantiate(lvlPrefab);
             go.transform.parent = lvlParent.transform;
             GameObject goChild = go.transform.GetChild(0).gameObject;
             if (i < jmlLvl - 1)

@@ -330,7 +330,7 @@ public class MainMenuUI : MenuUI
 
         PanelShow(getCoinPanel);
 
-        if ((menuLevel) && menuLevel.activeSelf)
+        if (menuLevel && menuLevel.activeSelf)
         {
 
             PanelHide(menuLevel);
@@ -519,9 +519,7 @@ public class MainMenuUI : MenuUI
         if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("StartCoin") != 1)
         {
 
-            int Temp = 50;
-
-            GlobalValue.AddCoin(Temp);
+            GlobalValue.AddCoin(50);
 
             CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("StartCoin", 1);
 

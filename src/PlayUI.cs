@@ -29,7 +29,7 @@ public class PlayUI : MenuUI
     void Start()
     {
         levelAnim.SetTrigger("Show");
-        menuBar = GameObject.Find("MenuBar").gameObject;
+        menuBar = GameObject.Find("MenuBar");
         mainS = GameObject.Find("Scripts").GetComponent<MainMenuUI>();
         getCoinPanel = mainS.getCoinPanel;
     }

@@ -104,8 +104,6 @@ public class SlotMachine : MonoBehaviour
 
         jumlahSpin++;
 
-        coinGet = arraySlot[indexSlotSel];
-
     }
 
     public void ButtonSpin()

@@ -54,7 +54,7 @@ public class SplashScreen : MonoBehaviour
 
             // DayOfYear is 1 to 366 and never 0, so the initial "Date" of 0 always differs from
             // today.
-            int now = int.Parse(DateTime.Now.DayOfYear.ToString());
+            int now = DateTime.Now.DayOfYear;
 
             if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("Date"))
             {
