@@ -180,7 +180,7 @@ public class Game_Handler : MonoBehaviour {
             // Besides empty tiles, this also replaces any separator character with a random letter
             // so that no tile shows punctuation.
             if(hurufLetter[i]==null||hurufLetter[i]==" "||hurufLetter[i]=="."||hurufLetter[i]=="-"||hurufLetter[i]=="'") {
-                int rnd=UnityEngine.Random.Range(0,26);
+                int rnd=UnityEngine.Random.Range(0,alphabet.Length);
                 hurufLetter[i]=alphabet[rnd];
             }
         }

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Builds the level list once in Start; OnEnable only replays the entry animations on the buttons
@@ -27,7 +28,7 @@ public class LevelMenuUI : MonoBehaviour
 
     void Start()
     {
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("IsOpen1", 1);
+        ObscuredPrefs.SetInt("IsOpen1", 1);
 
         for (int i = 0; i < jmlLvl; i++)
         {

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 public class Logo : MonoBehaviour {
 	//button logo
@@ -33,7 +34,7 @@ public class Logo : MonoBehaviour {
 		MainMenuUI.gamePlayLoaded = false;
 		yield return new WaitForSeconds (0.5f);
 		// Stores the chosen logo per level, so gameplay reads "LevelWord" plus currentLevel.
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("LevelWord" + LogoMenu.currentLevel,logoNum);
+		ObscuredPrefs.SetInt("LevelWord" + LogoMenu.currentLevel,logoNum);
 		AsyncOperation ao = Application.LoadLevelAdditiveAsync ("Gameplay_UI");
 		Loading.loadingBar = ao;
 		Loading.activate = true;

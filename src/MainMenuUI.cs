@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Drives the main menu and tracks which panel Back returns to, across the additively loaded
@@ -68,7 +69,7 @@ public class MainMenuUI : MenuUI
         if (menuLogoLoaded)
         {
 
-            menuBarLvlTxt.text = "LEVEL " + CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("CurrentLevel");
+            menuBarLvlTxt.text = "LEVEL " + ObscuredPrefs.GetInt("CurrentLevel");
             lastActiveMenu = menuLevel;
             menuLevel.SetActive(false);
 
@@ -101,12 +102,12 @@ public class MainMenuUI : MenuUI
 
         // The "sounds" flag means 0 = on and 1 = off; any other value leaves the volume and label
         // unchanged.
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sounds") == 0)
+        if (ObscuredPrefs.GetInt("sounds") == 0)
         {
             AudioListener.volume = 1f;
             sndSide.text = "Sound On";
         }
-        else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sounds") == 1)
+        else if (ObscuredPrefs.GetInt("sounds") == 1)
         {
             AudioListener.volume = 0f;
             sndSide.text = "Sound Off";
@@ -172,13 +173,13 @@ public class MainMenuUI : MenuUI
     {
 
         // Toggles only between 0 and 1; another stored value is left as it is.
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sounds") == 1)
+        if (ObscuredPrefs.GetInt("sounds") == 1)
         {
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("sounds", 0);
+            ObscuredPrefs.SetInt("sounds", 0);
         }
-        else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sounds") == 0)
+        else if (ObscuredPrefs.GetInt("sounds") == 0)
         {
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("sounds", 1);
+            ObscuredPrefs.SetInt("sounds", 1);
         }
 
     }
@@ -478,7 +479,7 @@ public class MainMenuUI : MenuUI
     {
 
         // Buying ad removal deletes the ad buttons for good in this session.
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("AdsFree") == 1)
+        if (ObscuredPrefs.GetInt("AdsFree") == 1)
         {
 
             Destroy(btnAds);
@@ -516,12 +517,12 @@ public class MainMenuUI : MenuUI
     {
 
         // Gives a one-time welcome bonus of 50 coins, guarded by the "StartCoin" flag.
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("StartCoin") != 1)
+        if (ObscuredPrefs.GetInt("StartCoin") != 1)
         {
 
             GlobalValue.AddCoin(50);
 
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("StartCoin", 1);
+            ObscuredPrefs.SetInt("StartCoin", 1);
 
         }
 

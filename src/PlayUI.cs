@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Gameplay screen UI, loaded additively; it reaches the main menu through the "Scripts" object.
@@ -69,7 +70,7 @@ public class PlayUI : MenuUI
 
         // "LevelWord" + level counts answered logos; when it equals the level's logo count, play
         // returns to logo select.
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("LevelWord" + Game_Handler.currentLevel) == Game_Handler.jumlahLogo)
+        if (ObscuredPrefs.GetInt("LevelWord" + Game_Handler.currentLevel) == Game_Handler.jumlahLogo)
         {
             //-Back to logo select
             mainS.ButtonBack();
@@ -90,7 +91,7 @@ public class PlayUI : MenuUI
         }
 
         //Logo completed check
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("CompletedLogo" + Game_Handler.currentLevel) == Game_Handler.jumlahLogo)
+        if (ObscuredPrefs.GetInt("CompletedLogo" + Game_Handler.currentLevel) == Game_Handler.jumlahLogo)
         {
 
             mainS.CompleteLvlShow(Game_Handler.currentLevel);
@@ -182,7 +183,7 @@ public class PlayUI : MenuUI
     {
 
         RateGame();
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Rated", 1);
+        ObscuredPrefs.SetInt("Rated", 1);
 
     }
 
@@ -190,7 +191,7 @@ public class PlayUI : MenuUI
     {
 
         // Declining also counts as rated, so the prompt is not shown again.
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Rated", 1);
+        ObscuredPrefs.SetInt("Rated", 1);
 
     }
 }

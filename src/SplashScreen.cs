@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 public class SplashScreen : MonoBehaviour
 {
@@ -49,34 +50,34 @@ public class SplashScreen : MonoBehaviour
     void SetNotifRate()
     {
 
-        if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Rated") != 1)
+        if (ObscuredPrefs.GetInt("Rated") != 1)
         {
 
             // DayOfYear is 1 to 366 and never 0, so the initial "Date" of 0 always differs from
             // today.
             int now = DateTime.Now.DayOfYear;
 
-            if (!CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.HasKey("Date"))
+            if (!ObscuredPrefs.HasKey("Date"))
             {
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Date", 0);
+                ObscuredPrefs.SetInt("Date", 0);
             }
 
             // Compares only the day of the year, so the same day in another year does not reset
             // the count.
-            if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Date") != now)
+            if (ObscuredPrefs.GetInt("Date") != now)
             {
 
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("GameOpen", 0);
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Date", now);
+                ObscuredPrefs.SetInt("GameOpen", 0);
+                ObscuredPrefs.SetInt("Date", now);
 
             }
 
-            CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("GameOpen", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("GameOpen") + 1);
+            ObscuredPrefs.SetInt("GameOpen", ObscuredPrefs.GetInt("GameOpen") + 1);
 
-            if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("GameOpen") == 2)
+            if (ObscuredPrefs.GetInt("GameOpen") == 2)
             {
 
-                CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("ShowNotif", 1);
+                ObscuredPrefs.SetInt("ShowNotif", 1);
 
             }
 
