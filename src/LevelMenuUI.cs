@@ -75,11 +75,11 @@ public class LevelMenuUI : MonoBehaviour
         for (int i = 0; i < lvlParent.transform.childCount; i++)
         {
             Debug.Log(lvlParent.transform.GetChild(i).name + i);
-            GameObject rt = lvlParent.transform.GetChild(i).gameObject;
+            GameObject lvlButton = lvlParent.transform.GetChild(i).gameObject;
 
 
             // Delays repeat every 7 buttons, so re-entry never waits more than 7/9 of a second.
-            StartCoroutine(PlayAnim(rt.GetComponent<Animator>(), true, ((i % 7) + 1) / 9f));
+            StartCoroutine(PlayAnim(lvlButton.GetComponent<Animator>(), true, ((i % 7) + 1) / 9f));
         }
     }
 

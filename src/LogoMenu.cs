@@ -43,7 +43,7 @@ public class LogoMenu : MenuUI {
 	void Start () {
 		// Textures are named like "12_x"; sorting by the number before "_" keeps 2 before 10,
 		// which a text sort would not.
-		image = Resources.LoadAll<Sprite> ("Level"+currentLevel).OrderBy (go => getNumber(go.texture.name)).ToArray ();
+		image = Resources.LoadAll<Sprite> ("Level"+currentLevel).OrderBy (sprite => getNumber(sprite.texture.name)).ToArray ();
 
 		for (int i = 0; i < image.Length; i++) {
 			GenerateLogo (image [i], i);

@@ -59,15 +59,15 @@ public class SlotMachine : MonoBehaviour
         // Writes the values rotated so the selected value lands on text slot 3 and the rest wrap
         // around; with index 4, slot 3 shows 20, slot 4 shows 50 and slot 5 shows 02.
         int index = indexSlotSel;
-        int textIndTemp = 3;
+        int textIndex = 3;
 
         for (int i = 0; i < arraySlot.Length; i++)
         {
 
-            if (textIndTemp > arraySlot.Length - 1)
+            if (textIndex > arraySlot.Length - 1)
             {
 
-                textIndTemp = textIndTemp - arraySlot.Length;
+                textIndex = textIndex - arraySlot.Length;
 
             }
 
@@ -78,10 +78,10 @@ public class SlotMachine : MonoBehaviour
 
             }
 
-            arrayTextSlot[textIndTemp].text = arraySlot[index].ToString("00");
+            arrayTextSlot[textIndex].text = arraySlot[index].ToString("00");
 
             index++;
-            textIndTemp++;
+            textIndex++;
 
         }
 

@@ -12,7 +12,7 @@ public class WordDatabase : MonoBehaviour {
 
 	// Filled in Awake so Game_Handler.Start finds it ready.
 	void Awake () {
-		image = Resources.LoadAll<Sprite> ("Level" + ObscuredPrefs.GetInt ("CurrentLevel")).OrderBy (go => getNumber (go.texture.name)).ToArray ();
+		image = Resources.LoadAll<Sprite> ("Level" + ObscuredPrefs.GetInt ("CurrentLevel")).OrderBy (sprite => getNumber (sprite.texture.name)).ToArray ();
 	}
 
 	private int getNumber(string name){
